@@ -64,6 +64,8 @@ internal sealed class _SmallBasicProgram
 
 			while (Primitive.ConvertToBoolean((i <= (Primitive)7.0)))
 			{
+				sen1();
+				sen2();
 				while (Primitive.ConvertToBoolean(Primitive.op_And(Primitive.op_And(Primitive.op_Or((s1 > (Primitive)10.0), (s2 < (Primitive)80.0)), Primitive.op_Or((s1 < (Primitive)8.0), (s2 > (Primitive)10.0))), Primitive.op_Or((s1 > (Primitive)10.0), (s2 > (Primitive)10.0)))))
 				{
 					sen1();
