@@ -19,8 +19,8 @@ public static class Sensor
 	public static Primitive ReadPercent(Primitive port)
 	{
 		Motor.Step();
-		Queue<string> line = readings[(int)port.Number - 1];
-		return line.Count > 0 ? line.Dequeue() : "0";
+		Queue<string> line = readings.ElementAtOrDefault((int)port.Number - 1);
+		return line?.Count > 0 ? line.Dequeue() : "0";
 	}
 }
 
