@@ -95,8 +95,4 @@ internal sealed class _SmallBasicProgram
 	{
 		s2 = ((Primitive)100.0 * (SmallBasicEV3Extension.Sensor.ReadPercent((Primitive)2.0) - min2) / (max2 - min2));
 	}
-
-	public _SmallBasicProgram()
-	{
-	}
 }
